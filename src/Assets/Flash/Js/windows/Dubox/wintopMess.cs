@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections;
+
+public class wintopMess : MonoBehaviour{
+	[HideInInspector]
+	public int height = 40;
+	public GameObject[] message;
+	
+	public void init(Hashtable para){
+		int title_id = (int)para["title_id"];
+		GameObject title_wrap = (GameObject)Instantiate(message[title_id]);
+		title_wrap.transform.parent = this.transform;
+		title_wrap.transform.position = new Vector3(this.transform.position.x + 1.1f, this.transform.position.y - height/3/200f*4, this.transform.position.z);
+	}
+	
+	public void Dispose()
+	{
+		Destroy(this.gameObject);
+	}
+}

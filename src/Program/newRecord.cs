@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class newRecord : MonoBehaviour
+{
+	public void init()
+	{
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class SoundManage : SoundBase
+{
+	
+	public AudioClip HighScoreClip;
+	public AudioClip BubbleClip;
+	public AudioClip ShootClip;
+	public AudioClip GameOverClip;
+	
+	public void PlaySound(int SoundId, float v, float wait)
+	{
+		switch (SoundId)
+		{
+		case 1:
+			this.Play(this.HighScoreClip, v, wait, SoundId);
+			break;
+		case 2:
+			this.Play(this.BubbleClip, v, wait, SoundId);
+			break;
+		case 3:
+			this.Play(this.GameOverClip, v, wait, SoundId);
+			break;
+		case 4:
+			this.Play(this.ShootClip, v, wait, SoundId);
+			break;
+		}
+	}
+	
+	private void Play(AudioClip SoundClip, float v, float wait, int SoundId)
+	{
+		bool flag = wait > 0f;
+		if (flag)
+		{
+			bool flag2 = base.CheckSoundById(SoundId, wait);
+			if (flag2)
+			{
+				base.audio.PlayOneShot(SoundClip, v);
+			}
+			else
+			{
+			}
+		}
+		else
+		{
+			base.audio.PlayOneShot(SoundClip, v);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+public class SoundUO
+{
+	public SoundUO()
+	{
+	}
+	
+	public int id;
+	public float lastTime;
+	public float waitTime;
+}
