@@ -12,7 +12,7 @@ public class AdapteInterface : Sprite {
 	public AdapteInterface () {
 	}
 	// 界面适配
-	public void Adaptation () {
+	public virtual void Adaptation () {
 	}
 	
 	

@@ -2,14 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 
-public class poppara{
-	
-	public int type;
-	public int title_id;
-	public string ButtonName;
-	
-}
-
 public class PageInterface : AdapteInterface
 {
 	public static int PopRateTime = 10000;
@@ -26,7 +18,7 @@ public class PageInterface : AdapteInterface
 	
 	
 	
-	public void OnInit(GameControl game,int PAGE_INDEX)
+	public virtual void OnInit(GameControl game,int PAGE_INDEX, Hashtable Para = null)
 	{
 		Control =  game;
 		this.PAGE_INDEX = PAGE_INDEX;
@@ -402,7 +394,7 @@ public class PageInterface : AdapteInterface
 	
 	
 	
-	public void Dispose()
+	public virtual void Dispose()
 	{		
 		Control = null;
 		Destroy(this.gameObject);

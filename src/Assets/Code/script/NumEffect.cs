@@ -4,15 +4,15 @@ public class NumEffect : Sprite {
 	protected GameScoreScript Target=null;
 	protected int score=0;
 	public string Name="NumEffect";
-	public void reInit(){
+	public virtual void reInit(){
 		score=0;
 	}
 	
-	public void init(GameScoreScript Target,int score,Hashtable Value){
+	public virtual void init(GameScoreScript Target,int score,Hashtable Value){
 		this.Target=Target;
 		this.score=score;
 	}
-	public void Change(Hashtable Value){
+	public virtual void Change(Hashtable Value){
 		
 	}
 	public void reInit(int initScore){

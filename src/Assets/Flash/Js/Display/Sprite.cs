@@ -192,7 +192,7 @@ public class Sprite:EventDispatcher
 		}
 	}
 	
-	public void onEnterFrame(string updateHandle,Hashtable updatePara)
+	public void onEnterFrame(string updateHandle,Hashtable updatePara = null)
 	{
 		LastTime = 0;
 		UpdateHandle = updateHandle;
