@@ -84,8 +84,7 @@ namespace UnityEngine {
 		public GameObject(string name) {
 			this.name = name;
 			_transform = new Transform();
-			_transform.gameObject = this;
-			components.Add(_transform);
+			Attach(_transform);
 		}
 
 		public Transform transform { get { return _transform; } }
