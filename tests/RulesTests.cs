@@ -1,4 +1,5 @@
-using System.Collections;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -50,5 +51,44 @@ public class RulesTests {
 		Assert.Equal(-1, GameData.GetUnlockLevel(string.Empty));
 		Assert.Equal(-1, GameData.GetUnlockLevel("0|0"));
 		Assert.Equal(4, GameData.GetUnlockLevel("5|0|3|0"));
+	}
+
+	// the digits a display shows, the most significant first
+	static string Shown(GameScoreScript display) {
+		string shown = string.Empty;
+		foreach(Transform child in display.transform) {
+			if(child.GetComponent<Num>().visible) {
+				shown = Enumerable.Range(0, 10).Single(d => child.GetChild(d).position.y < 500) + shown;
+			}
+		}
+		return shown;
+	}
+
+	[Fact]
+	public void ScoreDisplayShowsTheDigitsOfTheNumberAndHidesTheRest() {
+		Num num = Engine.Asset(new GameObject("Num")).AddComponent<Num>();
+		num.ScoreNum = Enumerable.Range(0, 10).Select(d => Engine.Asset(new GameObject(d.ToString()))).ToArray();
+		GameScoreScript display = new GameObject("display").AddComponent<GameScoreScript>();
+		display.num = num;
+		display.Name = "ScoreNum";
+		display.wei = 4;
+		display.init();
+		Assert.Equal("0", Shown(display));
+		display.setNumber(305);
+		Assert.Equal("305", Shown(display));
+		display.setNumber(7);
+		Assert.Equal("7", Shown(display));
+		display.setNumber(10);
+		Assert.Equal("10", Shown(display));
+	}
+
+	[Fact]
+	public void BestScoreIsKeptOnlyWhenHigher() {
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rules-" + System.Guid.NewGuid().ToString("N"));
+		GameData.InitAry();
+		GameData.saveHighSore(0, 50, false);
+		GameData.saveHighSore(0, 30, false);
+		Assert.Equal(50, GameData.getHighScore(0));
+		Assert.Equal(50, PlayerPrefs.GetInt("HIGHSCORES_0"));
 	}
 }
