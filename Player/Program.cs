@@ -29,7 +29,8 @@ static class Program {
 		}
 		Application.persistentDataPath = data.TrimEnd('/');
 		PlayerPrefs.SetString("ServerHost", server);
-		GameData.ImageServiceHost = server;
+		// the studio's image host is served by the same stand-in, on the port the code adds to ServerHost
+		GameData.ImageServiceHost = server.TrimEnd('/') + ":7538/";
 		Scene.Build();
 
 		string line;
