@@ -1,7 +1,9 @@
 using System.Linq;
 using Xunit;
 
-// jobs 1 to 6, each through the Player as a user starts it
+// jobs 1 to 6, each through the Player as a user starts it (the Player tests run one at a time:
+// the server stand-in of the online tests listens on the address they all use)
+[Collection("Player")]
 public class GameJobsTests {
 	const string Go = "tap 400 170";
 	static readonly string[] Started = { "wait 0.5", Go, "wait 1" };
@@ -60,6 +62,7 @@ public class GameJobsTests {
 		Assert.Contains("buttons=Black@400,240", s[3]);
 		Assert.Equal(PlayerRun.Field(s[3], "hero"), PlayerRun.Field(s[4], "hero"));
 		Assert.Contains("windows=0", s[6]);
+		Assert.Equal("android onEvent HideAds", player.Lines.Last(l => l.StartsWith("android")));
 		Assert.True(PlayerRun.Score(s[7]) > PlayerRun.Score(s[6]));
 		Assert.Contains("android onEvent ShowAds", player.Lines);
 		Assert.Contains("android onEvent Interstitial", player.Lines);
@@ -74,6 +77,7 @@ public class GameJobsTests {
 		Assert.Contains("Play@400,170 Menu@400,240 More@330,310 Rank@470,310", over);
 		string submitted = player.Lines.Single(l => l.StartsWith("android onEvent SubmitScoreAuto"));
 		int best = int.Parse(submitted.Split(' ').Last());
+		Assert.Equal("android onEvent ShowAds", player.Lines[player.Lines.IndexOf(submitted) + 1]);
 		Assert.True(best > 100);
 		Assert.Contains("\"HIGHSCORES_0\": " + best, player.Prefs);
 
@@ -82,5 +86,17 @@ public class GameJobsTests {
 		Assert.Contains("page=HighPage", player.Status[2]);
 		Assert.Contains("page=MenuPage", player.Status[4]);
 		Assert.Contains("page=MainPage", player.Status[8]);
+	}
+
+	[Fact]
+	public void WithoutTheServerThereIsNoFlowAdAndNoPopUp() {
+		PlayerRun player = new PlayerRun();
+		player.Settings("{\"activate\": 1, \"RateAppId\": \"900000001\", \"tuijian_Rate\": 10, \"tujian_icon\": \"tuiapp\", \"tujian_appId\": \"com.studio.tuiapp\", \"flowtujian_icon\": \"flowapp\", \"flowtui_appleId\": \"com.studio.flowapp\"}");
+		foreach(string platform in new[] { "", "--iphone" }) {
+			player.Run(platform, "wait 1", "tap 400 240", "wait 1", "tap 470 290", "wait 1", "tap 400 240", "wait 1", "tap 470 290", "wait 1", Go, "wait 1");
+			Assert.All(player.Status, s => Assert.Contains("windows=0", s));
+			Assert.DoesNotContain(player.Status, s => s.Contains("FlowAd@"));
+			Assert.Contains("page=MainPage", player.Status.Last());
+		}
 	}
 }

@@ -1,10 +1,16 @@
+using System;
 using System.IO;
 using System.Linq;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
-// the rules the jobs rest on, run without the frame loop
+// the rules the jobs rest on, run without the frame loop (one at a time: they share the game's settings)
 public class RulesTests {
+	static RulesTests() {
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rules-" + Guid.NewGuid().ToString("N"));
+	}
+
 	[Fact]
 	public void DispatcherCallsListenersWithAndWithoutDataAndTakesThemBack() {
 		EventDispatcher dispatcher = new GameObject("dispatcher").AddComponent<EventDispatcher>();
@@ -84,11 +90,102 @@ public class RulesTests {
 
 	[Fact]
 	public void BestScoreIsKeptOnlyWhenHigher() {
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "rules-" + System.Guid.NewGuid().ToString("N"));
 		GameData.InitAry();
 		GameData.saveHighSore(0, 50, false);
 		GameData.saveHighSore(0, 30, false);
 		Assert.Equal(50, GameData.getHighScore(0));
 		Assert.Equal(50, PlayerPrefs.GetInt("HIGHSCORES_0"));
+	}
+
+	[Fact]
+	public void ScoreIsSubmittedOnlyWhenTheBestPassesTheOneSubmittedBefore() {
+		GameData.InitAry();
+		AndroidInterface phone = new GameObject("phone").AddComponent<AndroidInterface>();
+		StringWriter printed = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(printed);
+		try {
+			GameData.HIGHSCORE[0] = 120;
+			phone.SubmitScoreAuto(0);
+			phone.SubmitScoreAuto(0);
+			GameData.HIGHSCORE[0] = 200;
+			phone.SubmitScoreAuto(0);
+		} finally {
+			Console.SetOut(console);
+		}
+		Assert.Equal(new[] { "android onEvent SubmitScoreAuto\\0 120", "android onEvent SubmitScoreAuto\\0 200" }, printed.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries));
+		Assert.Equal(200, GameData.SubmitHighScore[0]);
+		Assert.Equal(true, GameData.CanSubmitToServer[0]);
+	}
+
+	[Fact]
+	public void GameCenterScoreIsLoadedBackOnlyWhenHigher() {
+		GameData.InitAry();
+		GameData.saveHighSore(0, 300, false);
+		foreach(int reported in new[] { 700, 500 }) {
+			string board = "board" + reported;
+			Social.ReportScore(reported, board, ok => {});
+			FISHILeaderboard leaderboard = new FISHILeaderboard(Social.CreateLeaderboard());
+			leaderboard.SetId(board);
+			leaderboard.LoadScores();
+		}
+		Assert.Equal(700, GameData.getHighScore(0));
+		Assert.Equal(700, GameData.SubmitHighScore[0]);
+	}
+
+	[Fact]
+	public void OnlineSettingsAreSavedByTheirRules() {
+		PhoneInterface phone = new GameObject("phone").AddComponent<PhoneInterface>();
+		string json = "{\"TuiAppId\": \"app.two\", \"CongfigVersion\": 3, \"IAd_Unit\": \"\"}";
+		JsonData data = JsonMapper.ToObject(json);
+		GameData.tujian_appId = "app.one";
+		GameData.SaveIntPrefs("app.one_tui", 1);
+		GameData.SaveIntPrefs("LastPopTuiTimes", 99);
+		phone.SaveKeyValue("TuiAppId", json, data);
+		Assert.Equal("app.two", GameData.tujian_appId);
+		Assert.Equal(0, PlayerPrefs.GetInt("app.one_tui"));
+		Assert.Equal(0, PlayerPrefs.GetInt("LastPopTuiTimes"));
+
+		GameData.web_config_version = 5;
+		phone.SaveKeyValue("CongfigVersion", json, data);
+		Assert.Equal(5, GameData.web_config_version);
+		GameData.web_config_version = 1;
+		phone.SaveKeyValue("CongfigVersion", json, data);
+		Assert.Equal(3, GameData.web_config_version);
+
+		GameData.IAd_Unit = "unit.kept";
+		phone.SaveKeyValue("IAdUnit", json, data);
+		Assert.Equal("unit.kept", GameData.IAd_Unit);
+	}
+
+	[Fact]
+	public void PopUpsWaitTheirSpacingAndNeedTheNetwork() {
+		PageInterface page = new GameObject("page").AddComponent<PageInterface>();
+		GameData.NetAvailable = 0;
+		Assert.False(page.EnablePopTui());
+		Assert.False(page.EnablePopRate());
+		GameData.NetAvailable = 1;
+		GameData.SaveIntPrefs("LastPopTuiTimes", 0);
+		GameData.SaveIntPrefs("LastPopRateTimes", 0);
+		Assert.True(page.EnablePopTui());
+		Assert.False(page.EnablePopTui());
+		Assert.True(page.EnablePopRate());
+		Assert.False(page.EnablePopRate());
+	}
+
+	[Fact]
+	public void FlowAdShowsOnlyWithItsSettingsTheNetworkAndUntilTapped() {
+		FlowAds flow = new GameObject("flow").AddComponent<FlowAds>();
+		GameData.NetAvailable = 1;
+		GameData.flowtujian_icon = string.Empty;
+		GameData.flowtui_appleId = "flow.app";
+		Assert.False(flow.CanShow());
+		GameData.flowtujian_icon = "flowicon";
+		Assert.True(flow.CanShow());
+		GameData.NetAvailable = 0;
+		Assert.False(flow.CanShow());
+		GameData.NetAvailable = 1;
+		GameData.SaveIntPrefs("flow.app_flowtui", 1);
+		Assert.False(flow.CanShow());
 	}
 }
