@@ -99,7 +99,7 @@ static class Program {
 			}
 		}
 		return "t=" + Time.time.ToString("F2") + " page=" + page + " hero=" + hero + " score=" + score
-			+ " windows=" + WindowsBase.GetWinNum() + " buttons=" + string.Join(" ", buttons);
+			+ " windows=" + Engine.FindObjects<WindowsBase>().Count + " buttons=" + string.Join(" ", buttons);
 	}
 
 	static string Point(Camera camera, Vector3 world) {

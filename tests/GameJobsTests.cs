@@ -41,16 +41,17 @@ public class GameJobsTests {
 	}
 
 	[Fact]
-	public void PlaySwingsTheHeroOnWebsAndTheScoreFollowsTheCamera() {
+	public void PlaySwingsTheHeroOnWebsAcrossTheFieldsAndALongRunEndsWithAnInterstitial() {
 		PlayerRun player = new PlayerRun();
-		player.Run("", Started.Concat(Swing(70)).ToArray());
+		player.Run("", Started.Concat(Swing(330)).Concat(new[] { "wait 20" }).ToArray());
 		Assert.Equal("android onEvent HideAds", player.Lines[player.Lines.IndexOf(player.Status[1]) + 1]);
-		string last = player.Status.Last();
-		Assert.Equal("MainPage", PlayerRun.Field(last, "page"));
-		Assert.True(PlayerRun.Score(last) > 900, last);
+		string last = player.Status.Last(s => s.Contains("page=MainPage"));
+		Assert.True(PlayerRun.Score(last) > 4400, last);
 		Assert.InRange(int.Parse(PlayerRun.Field(last, "hero").Split(',')[0]), 0, 800);
 		Assert.Contains("buttons=Pause@30,28", last);
-		Assert.True(player.Lines.Count(l => l == "sound ShootClip") >= 60);
+		Assert.True(player.Lines.Count(l => l == "sound ShootClip") >= 300);
+		Assert.Contains("page=OverPage", player.Status.Last());
+		Assert.Equal("android onEvent Interstitial", player.Lines[player.Lines.IndexOf("sound GameOverClip") + 1]);
 	}
 
 	[Fact]

@@ -174,8 +174,11 @@ namespace UnityEngine {
 
 		internal static void Enabled(GameObject go) {
 			foreach(Component c in components.ToArray()) {
-				if(c.gameObject != null && c.transform.Root() == go.transform.Root()) {
-					Awake(c);
+				for(Transform t = c.transform; t != null; t = t.parent) {
+					if(t == go.transform) {
+						Awake(c);
+						break;
+					}
 				}
 			}
 		}
@@ -235,7 +238,7 @@ namespace UnityEngine {
 			return true;
 		}
 
-		internal static void Send(GameObject go, string name, object value, bool withValue) {
+		internal static void Send(GameObject go, string name, object value) {
 			bool received = false;
 			foreach(Component c in go.components.ToArray()) {
 				if(c is MonoBehaviour b && Invoke(b, name, value)) {
@@ -281,7 +284,7 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void StopCoroutines(GameObject go) {
+		internal static void StopInactiveCoroutines() {
 			foreach(Coroutine c in coroutines.ToArray()) {
 				if(c.owner.gameObject != null && !c.owner.gameObject.activeInHierarchy) {
 					Finish(c);

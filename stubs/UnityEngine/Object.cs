@@ -103,7 +103,7 @@ namespace UnityEngine {
 			if(value) {
 				Engine.Enabled(this);
 			} else {
-				Engine.StopCoroutines(this);
+				Engine.StopInactiveCoroutines();
 			}
 		}
 
@@ -146,11 +146,11 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage(string methodName) {
-			Engine.Send(this, methodName, null, false);
+			Engine.Send(this, methodName, null);
 		}
 
 		public void SendMessage(string methodName, object value) {
-			Engine.Send(this, methodName, value, true);
+			Engine.Send(this, methodName, value);
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
