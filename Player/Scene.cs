@@ -73,13 +73,13 @@ static class Scene {
 		popup.wintopMess_link.message = Arts("RateMessage", "ThanksMessage");
 		popup.wincenterbutton_link = Component<wincenterbutton>(Prefab("wincenterbutton"));
 		popup.wincenterbutton_link.title = Arts("Like", "No", "Close", "View");
-		popup.wincenterbutton_link.ButtonBG = Button(popup.wincenterbutton_link.gameObject, "ButtonBG", new Vector3(1.1f, -0.175f), 200, 30);
+		popup.wincenterbutton_link.ButtonBG = Button(popup.wincenterbutton_link.gameObject, "ButtonBG", new Vector3(1.1f, -0.175f, 0), 200, 30);
 		popup.winButtomButton_link = Component<winButtomButton>(Prefab("winButtomButton"));
 		popup.winButtomButton_link.title = Arts("Like", "No", "Close");
-		popup.winButtomButton_link.ButtonBG = Button(popup.winButtomButton_link.gameObject, "ButtonBG", new Vector3(1.1f, -0.2f), 200, 34);
+		popup.winButtomButton_link.ButtonBG = Button(popup.winButtomButton_link.gameObject, "ButtonBG", new Vector3(1.1f, -0.2f, 0), 200, 34);
 		popup.winImageload_link = Component<winImageload>(Prefab("winImageload"));
 		popup.winImageload_link.UHttp_link = uhttp.GetComponent<UHttp>();
-		popup.winImageload_link.Images = Child(popup.winImageload_link.gameObject, "Icon", new Vector3(1.1f, -0.4f));
+		popup.winImageload_link.Images = Child(popup.winImageload_link.gameObject, "Icon", new Vector3(1.1f, -0.4f, 0));
 		popup.winImageload_link.Images.AddComponent<Renderer>();
 
 		Human human = Component<Human>(Prefab("Human"));

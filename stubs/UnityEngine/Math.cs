@@ -21,10 +21,6 @@ namespace UnityEngine {
 		public static implicit operator Vector3(Vector2 v) {
 			return new Vector3(v.x, v.y, 0);
 		}
-
-		public override string ToString() {
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3 {
@@ -37,8 +33,6 @@ namespace UnityEngine {
 			this.y = y;
 			this.z = z;
 		}
-
-		public Vector3(float x, float y) : this(x, y, 0) {}
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -64,10 +58,6 @@ namespace UnityEngine {
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-
-		public override string ToString() {
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion {

@@ -187,7 +187,6 @@ namespace UnityEngine {
 		public bool isDone { get { return task.IsCompleted; } }
 		public float progress { get { return isDone ? 1 : 0; } }
 		public string error { get { return isDone ? _error : null; } }
-		public byte[] bytes { get { return data; } }
 		public string text { get { return isDone ? Encoding.UTF8.GetString(data) : string.Empty; } }
 		public Texture2D texture { get { return new Texture2D { png = data }; } }
 	}
