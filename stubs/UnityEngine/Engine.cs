@@ -23,6 +23,7 @@ namespace UnityEngine {
 		internal static readonly List<Component> components = new List<Component>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		static readonly List<Action> nextFrame = new List<Action>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		internal static int frame;
@@ -74,6 +75,11 @@ namespace UnityEngine {
 
 		public static void Frame() {
 			frame++;
+			Action[] queued = nextFrame.ToArray();
+			nextFrame.Clear();
+			foreach(Action a in queued) {
+				a();
+			}
 			GL.vertices.Clear();
 			buttonDown = pressQueued;
 			buttonUp = releaseQueued && !pressQueued;
@@ -236,6 +242,19 @@ namespace UnityEngine {
 				Debug.Log("exception in " + b.GetType().Name + "." + name + ": " + e.InnerException);
 			}
 			return true;
+		}
+
+		internal static void NextFrame(Action a) {
+			nextFrame.Add(a);
+		}
+
+		internal static void Send(string objectName, string name, object value) {
+			Component c = components.Find(o => IsLive(o) && o.gameObject.name == objectName);
+			if(c != null) {
+				Send(c.gameObject, name, value);
+			} else {
+				Debug.Log("SendMessage " + name + ": no object " + objectName);
+			}
 		}
 
 		internal static void Send(GameObject go, string name, object value) {

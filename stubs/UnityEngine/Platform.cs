@@ -1,11 +1,13 @@
 // Stand-in for the Unity engine: time, input, the 800 x 480 screen, the log, PlayerPrefs kept in a
 // file under Application.persistentDataPath, real HTTP and file:// reads for WWW, and the Android
-// activity, which prints each call and never answers.
+// activity, which prints each call and answers two of them: the network state of this machine, and
+// its own package name, which is not the game's, so the package check refuses.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Net.NetworkInformation;
 using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
@@ -192,6 +194,7 @@ namespace UnityEngine {
 	}
 
 	public class AndroidJavaObject {
+		const string packageName = "com.standin.activity";
 		readonly string name;
 
 		public AndroidJavaObject(string name) {
@@ -200,6 +203,19 @@ namespace UnityEngine {
 
 		public void Call(string methodName, params object[] args) {
 			Debug.Log(("android " + methodName + " " + string.Join(" ", args.Select(a => (a + "").Replace("\0", "\\0")))).TrimEnd());
+			if(methodName == "onEvent" && args.Length > 0 && "GetNetWork".Equals(args[0])) {
+				Answer("CallBackNetState", NetworkInterface.GetIsNetworkAvailable() ? "1" : "0");
+			} else if(methodName == "onEvent" && args.Length > 0 && "VerifyPackageId".Equals(args[0])) {
+				Answer("LoadVerifyInfo", packageName);
+			}
+		}
+
+		// as UnitySendMessage: on the next frame, to the object the game names AndroidManager
+		static void Answer(string methodName, string message) {
+			Engine.NextFrame(() => {
+				Debug.Log("android answers " + methodName + " " + message);
+				Engine.Send("AndroidManager", methodName, message);
+			});
 		}
 	}
 
