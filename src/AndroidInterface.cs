@@ -219,7 +219,10 @@ public class AndroidInterface : PhoneInterface {
 				init();
 			}	
 	
-			activity.Call("onEvent", object1);
+			if(!GameData.IsDebug)
+			{
+				activity.Call("onEvent", object1);
+			}
 		
 	}
 	
@@ -236,7 +239,10 @@ public class AndroidInterface : PhoneInterface {
 				init();
 			}	
 		
-			activity.Call("onEvent", object1);
+			if(!GameData.IsDebug)
+			{
+				activity.Call("onEvent", object1);
+			}
 		
 	}
 	
@@ -254,7 +260,10 @@ public class AndroidInterface : PhoneInterface {
 				init();
 			}	
 			
-			activity.Call("onEvent", object1);
+			if(!GameData.IsDebug)
+			{
+				activity.Call("onEvent", object1);
+			}
 		
 	}
 	
@@ -271,7 +280,10 @@ public class AndroidInterface : PhoneInterface {
 				init();
 			}	
 			
-			activity.Call("onEvent", object1);
+			if(!GameData.IsDebug)
+			{
+				activity.Call("onEvent", object1);
+			}
 		
 	}
 	
@@ -288,7 +300,10 @@ public class AndroidInterface : PhoneInterface {
 				init();
 			}	
 			
-			activity.Call("onEvent", object1);
+			if(!GameData.IsDebug)
+			{
+				activity.Call("onEvent", object1);
+			}
 	}
 	
 	//********************显示插页******** 

@@ -59,6 +59,8 @@ public class ChangeTweenNum: NumEffect {
 		if(Value.Contains("delay"))
 		{
 			delay = (float)Value["delay"];
+		}else{
+			delay = 0;
 		}
 		
 		if(delay > 0)

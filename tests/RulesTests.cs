@@ -33,6 +33,23 @@ public class RulesTests {
 		Assert.Null(received);
 	}
 
+	class Bell : MonoBehaviour {
+		public int rung;
+		void Ring() { rung++; }
+	}
+
+	[Fact]
+	public void TimerClearedWhilePausedFiresWhenStartedAgain() {
+		IntervalTimer timer = new GameObject("timer").AddComponent<IntervalTimer>();
+		Bell bell = timer.gameObject.AddComponent<Bell>();
+		timer.StartIntervalOneTime("Ring", null, null, 0f, 0f);
+		timer.PauseTimer();
+		timer.ClearInterval();
+		timer.StartIntervalOneTime("Ring", null, null, 0f, 0f);
+		timer.gameObject.SendMessage("LateUpdate");
+		Assert.Equal(1, bell.rung);
+	}
+
 	[Fact]
 	public void LinkedPairIsPulledBackToItsRestDistance() {
 		Vec a = new Vec(0, 0);

@@ -59,7 +59,7 @@ public class publicMethods {
 	
 	public static int GetTimes() {
 		System.DateTime tm = System.DateTime.Now;
-		int times = tm.Second + tm.Minute * 60 + tm.Hour * 3600 + tm.Day * 24 * 3600 + tm.Month * 30 * 24 * 3600;
+		int times = (int)(tm - new System.DateTime(2000, 1, 1)).TotalSeconds;
 			
 		return times;
 	}

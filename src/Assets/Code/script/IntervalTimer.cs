@@ -181,6 +181,7 @@ public class IntervalTimer : MonoBehaviour {
 		LastTime=0;
 		DelayTime=0;
 		Running=false;
+		Pause=false;
 		
 		updateHandle=null;
 		updatePara=null;

@@ -61,7 +61,7 @@ public class Num : MonoBehaviour {
 			visible=false;
 			setNumGone(NumberArray[currentNum] as GameObject);
 			currentNum=0;
-		}else if(visible=true && currentNum!=tmp){
+		}else if(visible==true && currentNum!=tmp){
 			setNumGone(NumberArray[currentNum] as GameObject);
 			currentNum=tmp;
 			setNumShow(NumberArray[currentNum] as GameObject);

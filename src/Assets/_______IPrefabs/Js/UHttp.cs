@@ -82,7 +82,7 @@ public class UHttp : EventDispatcher
 		yield return www;
 		if (www.error == null && www.progress >= 1) {
 			byte[] pngData = www.texture.EncodeToPNG();
-			SaveImageToLocal(FileName,pngData);
+			SaveImageToLocal(GetFileName(Url,2),pngData);
 			texture = www.texture;
 			dispatch(UHttp.EVENT_HTTP_LOCDCOMPLTE);
 		}else {

@@ -55,7 +55,7 @@ public class UFont : MonoBehaviour
 	
 	private void SetFont (int Num,int Index,int weiNum) {
 		if (Num == blank_Num) {
-			Width += Blank_width;
+			Width += Blank_width * Scale;
 		}else {
 			GameObject Item;
 			if (Sytle == 0) {

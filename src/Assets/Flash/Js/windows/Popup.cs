@@ -83,19 +83,19 @@ public class Popup : WindowsBase
 		{
 			if(ObjAry[j] is wintop){
 				wintop link =  ObjAry[j] as wintop;
-				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + Mathf.Ceil(init_y/2/100) , link.transform.position.z);
+				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + init_y/2/100 , link.transform.position.z);
 			}else if(ObjAry[j] is wintopMess){
 				wintopMess link =  ObjAry[j] as wintopMess;
-				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + Mathf.Ceil(init_y/2/100) , link.transform.position.z);
+				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + init_y/2/100 , link.transform.position.z);
 			}else if(ObjAry[j] is wincenterbutton){
 				wincenterbutton link =  ObjAry[j] as wincenterbutton;
-				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + Mathf.Ceil(init_y/2/100) , link.transform.position.z);
+				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + init_y/2/100 , link.transform.position.z);
 			}else if(ObjAry[j] is winButtomButton){
 				winButtomButton link =  ObjAry[j] as winButtomButton;
-				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + Mathf.Ceil(init_y/2/100) , link.transform.position.z);
+				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + init_y/2/100 , link.transform.position.z);
 			}else if(ObjAry[j] is winImageload){
 				winImageload link =  ObjAry[j] as winImageload;
-				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + Mathf.Ceil(init_y/2/100) , link.transform.position.z);
+				link.transform.position = new Vector3(link.transform.position.x - 1.1f, link.transform.position.y + init_y/2/100 , link.transform.position.z);
 			}
 		}
 
