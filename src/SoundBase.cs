@@ -14,7 +14,7 @@ public class SoundBase : Sprite
 	
 	public void Pause()
 	{
-		base.audio.Stop();
+		audio.Stop();
 		if (this.WaitHash != null)
 		{
 			this.RemoveEnterFrame();
@@ -24,26 +24,24 @@ public class SoundBase : Sprite
 	
 	public void Resume()
 	{
-		base.audio.Play();
+		audio.Play();
 	}
 	
 	public void Mute()
 	{
-		base.audio.mute = true;
+		audio.mute = true;
 	}
 	
 	public void UnMute()
 	{
-		base.audio.mute = false;
+		audio.mute = false;
 	}
 	
 	public bool CheckSoundById(int SoundId, float WaitTime)
 	{
-		bool flag = this.WaitHash.ContainsKey(SoundId);
-		bool result;
-		if (flag)
+		if (this.WaitHash.ContainsKey(SoundId))
 		{
-			result = false;
+			return false;
 		}
 		else
 		{
@@ -52,30 +50,24 @@ public class SoundBase : Sprite
 			soundUO.waitTime = WaitTime;
 			soundUO.lastTime = Time.time;
 			this.WaitHash.Add(SoundId, soundUO);
-			bool flag2 = !this.isRunning();
-			if (flag2)
+			if (!this.isRunning())
 			{
 				this.onEnterFrame("updateTime", null);
 			}
-			result = true;
+			return true;
 		}
-		return result;
 	}
 	
 	public void updateTime()
 	{
-		bool flag = this.WaitHash.Count > 0;
-		if (flag)
+		if (this.WaitHash.Count > 0)
 		{
 			foreach (DictionaryEntry dictionaryEntry in this.WaitHash)
 			{
 				SoundUO soundUO = (SoundUO)this.WaitHash[dictionaryEntry.Key];
-				bool flag2 = soundUO.lastTime != 0f;
-				if (flag2)
+				if (soundUO.lastTime != 0f)
 				{
-					float num = Time.time;
-					bool flag3 = num - soundUO.lastTime > soundUO.waitTime;
-					if (flag3)
+					if (Time.time - soundUO.lastTime > soundUO.waitTime)
 					{
 						this.WaitHash.Remove(dictionaryEntry.Key);
 						break;

@@ -29,21 +29,16 @@ public class SoundManage : SoundBase
 	
 	private void Play(AudioClip SoundClip, float v, float wait, int SoundId)
 	{
-		bool flag = wait > 0f;
-		if (flag)
+		if (wait > 0f)
 		{
-			bool flag2 = base.CheckSoundById(SoundId, wait);
-			if (flag2)
+			if (CheckSoundById(SoundId, wait))
 			{
-				base.audio.PlayOneShot(SoundClip, v);
-			}
-			else
-			{
+				audio.PlayOneShot(SoundClip, v);
 			}
 		}
 		else
 		{
-			base.audio.PlayOneShot(SoundClip, v);
+			audio.PlayOneShot(SoundClip, v);
 		}
 	}
 }
