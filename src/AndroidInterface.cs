@@ -415,10 +415,10 @@ public class AndroidInterface : PhoneInterface {
 		
 		if(bl && HighScore > 0)
 		{
-			if(HighScore > (int)GameData.SubmitHighScore[index]) GameData.SubmitHighScore[index] = (object)HighScore;
+			if(HighScore > (int)GameData.SubmitHighScore[index]) GameData.SubmitHighScore[index] = HighScore;
 			if(HighScore > (int)GameData.HIGHSCORE[index]){
 				GameConfig.GemChange = true;
-				GameData.HIGHSCORE[index] = (object)HighScore;
+				GameData.HIGHSCORE[index] = HighScore;
 			}
 			
 			GameData.saveHighSore (index, false);

@@ -48,7 +48,7 @@ public class ScreenAdaptation: AdapteInterface
 			
 			CoordinateSystem.Reinit((int)(pWidth),height);
 			
-			base.transform.position= new Vector3(base.transform.position.x-clip_width,base.transform.position.y,base.transform.position.z);
+			transform.position= new Vector3(transform.position.x-clip_width,transform.position.y,transform.position.z);
 			
 		}
 		else

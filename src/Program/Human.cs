@@ -294,7 +294,7 @@ public class Human : Line
 		}
 	}
 	
-	public new void draw2()
+	public void draw2()
 	{
 		part10.draw((pts[0] as Vec).x, (pts[0] as Vec).y);
 	}
@@ -305,12 +305,6 @@ public class Human : Line
 		{
 			return;
 		}
-		
-		float vx = (pts[0] as Vec).x - (pts[1] as Vec).x;
-		float vy = (pts[0] as Vec).y - (pts[1] as Vec).y;
-		float dist = Mathf.Sqrt(vx * vx + vy * vy);
-		vx = vx / dist;
-		vy = vy / dist;
 
 		ArrayList head = new ArrayList();
 		head.Add(new Vec((pts[0] as Vec).x, (pts[0] as Vec).y));
