@@ -39,9 +39,9 @@ public class AndroidInterface : PhoneInterface {
 	//显示更多应用
 	public void ShowMoreGame()
 	{
-		string[] object1 = new string[2];
-		object1[0] = "MoreGame";
-		object1[1] = string.Empty;	
+		string[] args = new string[2];
+		args[0] = "MoreGame";
+		args[1] = string.Empty;	
 	
 		if (activity == null) 
 		{       
@@ -50,7 +50,7 @@ public class AndroidInterface : PhoneInterface {
 		
 		if(!GameData.IsDebug)
 		{
-			activity.Call("onEvent", object1);
+			activity.Call("onEvent", args);
 		}
 		
 	}
@@ -60,9 +60,9 @@ public class AndroidInterface : PhoneInterface {
 	{
 		print("ShowLeaderBoard");
 		
-		string[] object1 = new string[2];
-		object1[0] = "ShowLeaderBoard";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "ShowLeaderBoard";
+		args[1] = string.Empty;
 	
 		if (activity == null) 
 		{       
@@ -72,7 +72,7 @@ public class AndroidInterface : PhoneInterface {
 		if(!GameData.IsDebug)
 		{
 
-			activity.Call("onEvent", object1);
+			activity.Call("onEvent", args);
 		}
 		
 	}
@@ -88,9 +88,9 @@ public class AndroidInterface : PhoneInterface {
 		{
 			GameData.SubmitHighScore[index] =  score;
 			GameData.CanSubmitToServer[index] = true;
-			string[] object1 = new string[2];
-			object1[0] = "SubmitScoreAuto\0";
-			object1[1] = score.ToString();
+			string[] args = new string[2];
+			args[0] = "SubmitScoreAuto\0";
+			args[1] = score.ToString();
 
 			if (activity == null) 
 			{       
@@ -100,7 +100,7 @@ public class AndroidInterface : PhoneInterface {
 			if(!GameData.IsDebug)
 			{
 				
-				activity.Call("onEvent", object1);
+				activity.Call("onEvent", args);
 			}
 			
 		}
@@ -110,9 +110,9 @@ public class AndroidInterface : PhoneInterface {
 	
 	public void SaveStarData(string data)
 	{
-		string[] object1 = new string[2];
-		object1[0] = "SaveStarString";
-		object1[1] = data;
+		string[] args = new string[2];
+		args[0] = "SaveStarString";
+		args[1] = data;
 
 		if (activity == null) 
 		{       
@@ -122,16 +122,16 @@ public class AndroidInterface : PhoneInterface {
 		if(!GameData.IsDebug)
 		{
 
-			activity.Call("onEvent", object1);
+			activity.Call("onEvent", args);
 		}		
 		
 	}
 	
 	public void SaveScoreData(string data)
 	{
-		string[] object1 = new string[2];
-		object1[0] = "SaveScoreString";
-		object1[1] = data;
+		string[] args = new string[2];
+		args[0] = "SaveScoreString";
+		args[1] = data;
 
 		if (activity == null) 
 		{       
@@ -140,16 +140,16 @@ public class AndroidInterface : PhoneInterface {
 		
 		if(!GameData.IsDebug)
 		{
-			activity.Call("onEvent", object1);
+			activity.Call("onEvent", args);
 		}		
 		
 	}
 	
 	public void ReadLoaclData()
 	{
-		string[] object1 = new string[2];
-		object1[0] = "RequestGameData";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "RequestGameData";
+		args[1] = string.Empty;
 
 		if (activity == null) 
 		{       
@@ -158,16 +158,16 @@ public class AndroidInterface : PhoneInterface {
 		
 		if(!GameData.IsDebug)
 		{
-			activity.Call("onEvent", object1);
+			activity.Call("onEvent", args);
 		}		
 		
 	}
 	
 	public void VerifyPackageId()
 	{
-		string[] object1 = new string[2];
-		object1[0] = "VerifyPackageId";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "VerifyPackageId";
+		args[1] = string.Empty;
 
 		if (activity == null) 
 		{       
@@ -177,7 +177,7 @@ public class AndroidInterface : PhoneInterface {
 		if(!GameData.IsDebug)
 		{
 		
-			activity.Call("onEvent", object1);
+			activity.Call("onEvent", args);
 		}
 	}
 	
@@ -189,9 +189,9 @@ public class AndroidInterface : PhoneInterface {
 			print("OpenGooglePlay==="+url);
 				
 		}
-		string[] object1 = new string[2];
-		object1[0] = "OpenGooglePlay";
-		object1[1] = url;
+		string[] args = new string[2];
+		args[0] = "OpenGooglePlay";
+		args[1] = url;
 	
 		if (activity == null) 
 		{       
@@ -201,7 +201,7 @@ public class AndroidInterface : PhoneInterface {
 		if(!GameData.IsDebug)
 		{
 			
-			activity.Call("onEvent", object1);
+			activity.Call("onEvent", args);
 		}
 		
 	}
@@ -210,9 +210,9 @@ public class AndroidInterface : PhoneInterface {
 	public void TostMessage(string msg)
 	{
 		
-		string[] object1 = new string[2];
-		object1[0] = "TostMessage";
-		object1[1] = msg;
+		string[] args = new string[2];
+		args[0] = "TostMessage";
+		args[1] = msg;
 		
 			if (activity == null) 
 			{       
@@ -221,7 +221,7 @@ public class AndroidInterface : PhoneInterface {
 	
 			if(!GameData.IsDebug)
 			{
-				activity.Call("onEvent", object1);
+				activity.Call("onEvent", args);
 			}
 		
 	}
@@ -230,9 +230,9 @@ public class AndroidInterface : PhoneInterface {
 	public void ShowFeedBack()
 	{
 		
-		string[] object1 = new string[2];
-		object1[0] = "FeedBack";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "FeedBack";
+		args[1] = string.Empty;
 		
 			if (activity == null) 
 			{       
@@ -241,7 +241,7 @@ public class AndroidInterface : PhoneInterface {
 		
 			if(!GameData.IsDebug)
 			{
-				activity.Call("onEvent", object1);
+				activity.Call("onEvent", args);
 			}
 		
 	}
@@ -251,9 +251,9 @@ public class AndroidInterface : PhoneInterface {
 	public void ShowFaceBook()
 	{
 		
-		string[] object1 = new string[2];
-		object1[0] = "FaceBook";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "FaceBook";
+		args[1] = string.Empty;
 		
 			if (activity == null) 
 			{       
@@ -262,7 +262,7 @@ public class AndroidInterface : PhoneInterface {
 			
 			if(!GameData.IsDebug)
 			{
-				activity.Call("onEvent", object1);
+				activity.Call("onEvent", args);
 			}
 		
 	}
@@ -271,9 +271,9 @@ public class AndroidInterface : PhoneInterface {
 	public void ShowTwitter()
 	{
 		
-		string[] object1 = new string[2];
-		object1[0] =  "Twitter";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] =  "Twitter";
+		args[1] = string.Empty;
 		
 			if (activity == null) 
 			{       
@@ -282,7 +282,7 @@ public class AndroidInterface : PhoneInterface {
 			
 			if(!GameData.IsDebug)
 			{
-				activity.Call("onEvent", object1);
+				activity.Call("onEvent", args);
 			}
 		
 	}
@@ -291,9 +291,9 @@ public class AndroidInterface : PhoneInterface {
 	public void ShowShare()
 	{
 		
-		string[] object1 = new string[2];
-		object1[0] = "Share";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "Share";
+		args[1] = string.Empty;
 		
 			if (activity == null) 
 			{       
@@ -302,7 +302,7 @@ public class AndroidInterface : PhoneInterface {
 			
 			if(!GameData.IsDebug)
 			{
-				activity.Call("onEvent", object1);
+				activity.Call("onEvent", args);
 			}
 	}
 	
@@ -312,9 +312,9 @@ public class AndroidInterface : PhoneInterface {
 		if (GameData.IsDebug) {
 			print("ShowInterstitial");
 					}
-		string[] object1 = new string[2];
-		object1[0] = "Interstitial";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "Interstitial";
+		args[1] = string.Empty;
 		
 			if (activity == null) 
 			{       
@@ -324,7 +324,7 @@ public class AndroidInterface : PhoneInterface {
 		if(!GameData.IsDebug)
 		{
 			
-			activity.Call("onEvent", object1);
+			activity.Call("onEvent", args);
 		}
 	}
 	
@@ -332,9 +332,9 @@ public class AndroidInterface : PhoneInterface {
 	public void HideAd()
 	{
 		
-		string[] object1 = new string[2];
-		object1[0] = "HideAds";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "HideAds";
+		args[1] = string.Empty;
 		
 			if (activity == null) 
 			{       
@@ -344,7 +344,7 @@ public class AndroidInterface : PhoneInterface {
 		if(!GameData.IsDebug)
 		{	
 			
-		activity.Call("onEvent", object1);
+		activity.Call("onEvent", args);
 		}
 	}
 	
@@ -352,9 +352,9 @@ public class AndroidInterface : PhoneInterface {
 	public void ShowAd()
 	{
 		
-		string[] object1 = new string[2];
-		object1[0] = "ShowAds";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "ShowAds";
+		args[1] = string.Empty;
 		
 			if (activity == null) 
 			{       
@@ -364,7 +364,7 @@ public class AndroidInterface : PhoneInterface {
 		if(!GameData.IsDebug)
 		{	
 			
-		activity.Call("onEvent", object1);
+		activity.Call("onEvent", args);
 		}
 	}
 	
@@ -372,9 +372,9 @@ public class AndroidInterface : PhoneInterface {
 	public void ShowWindows(string title, string content)
 	{
 		
-		string[] object1 = new string[2];
-		object1[0] = "ShowWindows";
-		object1[1] = content;
+		string[] args = new string[2];
+		args[0] = "ShowWindows";
+		args[1] = content;
 		
 			if (activity == null) 
 			{       
@@ -383,7 +383,7 @@ public class AndroidInterface : PhoneInterface {
 		
 			if(!GameData.IsDebug)
 			{
-				activity.Call("onEvent", object1);
+				activity.Call("onEvent", args);
 			}
 			
 	}
@@ -391,9 +391,9 @@ public class AndroidInterface : PhoneInterface {
 	//获得网络连接状态
 	public void GetNetWorkState()
 	{
-		string[] object1 = new string[2];
-		object1[0] = "GetNetWork";
-		object1[1] = string.Empty;
+		string[] args = new string[2];
+		args[0] = "GetNetWork";
+		args[1] = string.Empty;
 		
 			if (activity == null) 
 			{       
@@ -402,7 +402,7 @@ public class AndroidInterface : PhoneInterface {
 			
 			if(!GameData.IsDebug)
 			{
-				activity.Call("onEvent", object1);
+				activity.Call("onEvent", args);
 			}
 			
 	}
@@ -411,9 +411,9 @@ public class AndroidInterface : PhoneInterface {
 	{
 		
 		int HighScore = 0;
-		bool bl = int.TryParse(score,out HighScore);
+		bool parsed = int.TryParse(score,out HighScore);
 		
-		if(bl && HighScore > 0)
+		if(parsed && HighScore > 0)
 		{
 			if(HighScore > (int)GameData.SubmitHighScore[index]) GameData.SubmitHighScore[index] = HighScore;
 			if(HighScore > (int)GameData.HIGHSCORE[index]){

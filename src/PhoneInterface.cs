@@ -412,12 +412,12 @@ public class PhoneInterface : EventDispatcher
 	
 	}
 	
-	private string adaptationHost(string hostStr,string part){
+	private string adaptationHost(string hostStr,string port){
 		string returnHost = hostStr;
 		if(returnHost.EndsWith("/")){
 			returnHost = hostStr.Substring(0,hostStr.Length-1);
 		}
-		returnHost = returnHost +":" + part;
+		returnHost = returnHost +":" + port;
 	
 		return returnHost;
 	}

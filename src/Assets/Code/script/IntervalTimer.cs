@@ -75,8 +75,8 @@ public class IntervalTimer : MonoBehaviour {
 				LastTime=Time.time;
 			}
 			if(DelayTime>0){
-				float CC=Time.time;
-				if(CC-LastTime>=DelayTime){
+				float CurrentTime=Time.time;
+				if(CurrentTime-LastTime>=DelayTime){
 					DelayTime=0;
 					LastTime=0;
 				}
