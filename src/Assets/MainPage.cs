@@ -83,7 +83,7 @@ public class MainPage : PageInterface
 
     }
 
-    public void PuasedHandle()
+    public void PausedHandle()
     {
         if (Paused)
         {
@@ -142,7 +142,7 @@ public class MainPage : PageInterface
         Gamepause_Obj = Instantiate(Gamepause_link) as GameButton;
         Gamepause_Obj.transform.parent = Camera.main.transform;
         Gamepause_Obj.SetFlashPostion(30, 28);
-        Gamepause_Obj.addEventListener(Event.EVENT_MOUSE_UP, new EventHandlerFunction(this.PuasedHandle));
+        Gamepause_Obj.addEventListener(Event.EVENT_MOUSE_UP, new EventHandlerFunction(this.PausedHandle));
         /////
 
         ScreenAdaptation.Page = this;

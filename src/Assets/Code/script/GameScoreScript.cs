@@ -89,18 +89,18 @@ public class GameScoreScript : MonoBehaviour {
 			}
 		}
 		crrrentScore=score;
-		int cuunt=0;
+		int count=0;
 		for(int i=0;i<wei;i++){
 			int realNum=0;
 			if(i==0){
-				cuunt+=1;
+				count+=1;
 				realNum=score%10;
 				(NumList[i] as Num).setNum(realNum);
 			}else{
 				realNum=(int)Mathf.Floor(score/Mathf.Pow(10,i))%10;
 				Num tmpNum=NumList[i] as Num;
 				if(realNum>0 || (realNum==0 && tmpNum.visible && score!=0) || score>Mathf.Pow(10,i+1)-1){
-					cuunt+=1;
+					count+=1;
 					tmpNum.setNum(realNum);
 				}else{
 					if(showAll){
@@ -116,12 +116,12 @@ public class GameScoreScript : MonoBehaviour {
 			}
 		}
 		if(showAll){
-			cuunt=wei;
+			count=wei;
 		}
-		if(cuunt>0){
-			for(int i=0;i<cuunt;i++){
+		if(count>0){
+			for(int i=0;i<count;i++){
 				Num tmpNum=NumList[i] as Num;
-				tmpNum.transform.position=new Vector3(transform.position.x+getpositionX(i,cuunt),transform.position.y,0);
+				tmpNum.transform.position=new Vector3(transform.position.x+getpositionX(i,count),transform.position.y,0);
 			}
 		}
 	}

@@ -17,18 +17,18 @@ public class UFont : MonoBehaviour
 
 	public string align = "center";
 	
-	private int Sytle = 0;
+	private int Style = 0;
 
 	private float Width = 0;
-	private float Defaut_width = 0.17f;
+	private float Default_width = 0.17f;
 	private float Blank_width = 0.1f;
 
 	[HideInInspector]
 	public float Scale = 1;
 
-	public void init (int Sytle,string Txt,string SortName,int SortId) 
+	public void init (int Style,string Txt,string SortName,int SortId) 
 	{
-		this.Sytle = Sytle;
+		this.Style = Style;
 		ArrayList WeiNum = new ArrayList();
 		Txt = Txt.ToUpper ();
 		for (int i = 0; i < Txt.Length; i++) {
@@ -58,7 +58,7 @@ public class UFont : MonoBehaviour
 			Width += Blank_width * Scale;
 		}else {
 			GameObject Item;
-			if (Sytle == 0) {
+			if (Style == 0) {
 				Item = (GameObject)Instantiate(Fonts[Num]);
 			}else {
 				Item = (GameObject)Instantiate(Fonts1[Num]);
@@ -76,19 +76,19 @@ public class UFont : MonoBehaviour
 	
 	private float getpositionX (int Num,int Index,int weiNum) {
 		float position = 0;
-		if (Sytle == 0) {
+		if (Style == 0) {
 			if (Index == 0) {
-				Width = ((Sizes[Num]==0)?Defaut_width:Sizes[Num]) * Scale/2;
+				Width = ((Sizes[Num]==0)?Default_width:Sizes[Num]) * Scale/2;
 			}
 			position = Width;
-			Width = Width + ((Sizes[Num]==0)?Defaut_width:Sizes[Num]) * Scale;
+			Width = Width + ((Sizes[Num]==0)?Default_width:Sizes[Num]) * Scale;
 		
 		}else {
 			if (Index == 0) {
-				Width = ((Sizes1[Num]==0)?Defaut_width:Sizes1[Num]) * Scale/2;
+				Width = ((Sizes1[Num]==0)?Default_width:Sizes1[Num]) * Scale/2;
 			}
 			position = Width;
-			Width = Width + ((Sizes1[Num]==0)?Defaut_width:Sizes1[Num]) * Scale;
+			Width = Width + ((Sizes1[Num]==0)?Default_width:Sizes1[Num]) * Scale;
 		}
 		return position;
 	}
