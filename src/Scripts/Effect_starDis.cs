@@ -59,8 +59,8 @@ public class Effect_starDis : Sprite
         if (Random.Range(0, 10) > ShowPer)
         {
             float Cur_Distance = 0.3f;
-            float TarX = transform.position.x + Cur_Distance * Mathf.Sin(Random.Range(0, 1f) * 3.1415927f);
-            float TarY = transform.position.y + Cur_Distance * Mathf.Sin(Random.Range(0, 1f) * 3.1415927f);
+            float TarX = transform.position.x + Cur_Distance * Mathf.Sin(Random.Range(0, 1f) * Mathf.PI);
+            float TarY = transform.position.y + Cur_Distance * Mathf.Sin(Random.Range(0, 1f) * Mathf.PI);
             if (power_direct == 1)
             {
                 pos_tmp = TarY;
