@@ -58,9 +58,9 @@ public class FlowAds : BaseSpriteAnim {
 	}
 	public void PressFlowAdsHandle(){
 		if(GameData.Platform==GameConfig.IPHONE){
-			((GameData.GameInterface) as IphoneInterface).OpenAppleAppPage(GameData.flowtui_appleId);
+			(GameData.GameInterface as IphoneInterface).OpenAppleAppPage(GameData.flowtui_appleId);
 		}else{
-			((GameData.GameInterface) as AndroidInterface).OpenGooglePlay(GameData.flowtui_appleId);
+			(GameData.GameInterface as AndroidInterface).OpenGooglePlay(GameData.flowtui_appleId);
 		}
 		HideFlowAds();
 		loadAds=false;
